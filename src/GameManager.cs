@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using TMPro;
 using Steamworks;
@@ -225,7 +226,13 @@ public class GameManager : MonoBehaviour
         SteamAchievments();
 
         if(LevelComplete() == true) {
-            StartCoroutine(cameraDrag.LevelCompleteEnum());
+            // With every painting complete, the Victory scene follows instead of level select.
+            if (Enumerable.Range(0, 10).All(i => FBPP.GetBool("FoundAllCatsPaint" + i, false))) {
+                StartCoroutine(CheckVictoryEnum());
+            }
+            else {
+                StartCoroutine(cameraDrag.LevelCompleteEnum());
+            }
         }
     }
 

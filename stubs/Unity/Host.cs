@@ -52,7 +52,7 @@ namespace UnityEngine
             return root;
         }
 
-        internal static IEnumerable<GameObject> Active() => objects.ToList().Where(g => !g.destroyed && g.activeInHierarchy);
+        public static IEnumerable<GameObject> Active() => objects.ToList().Where(g => !g.destroyed && g.activeInHierarchy);
 
         static IEnumerable<MonoBehaviour> Behaviours() =>
             Active().SelectMany(g => g.components.OfType<MonoBehaviour>().ToList()).Where(b => !b.destroyed && b.started);

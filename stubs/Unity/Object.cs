@@ -124,6 +124,7 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
+        public T[] GetComponents<T>() => components.OfType<T>().ToArray();
 
         /// <summary>The object itself and its active descendants.</summary>
         public T[] GetComponentsInChildren<T>() =>
