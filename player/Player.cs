@@ -136,7 +136,7 @@ public static partial class Player
     {
         if (i == null) return "";
         float stencil = i.materialForRendering.GetFloat("_StencilComp");
-        return (i.sprite?.name == own ? "" : ": " + (i.sprite?.name ?? "none")) + (i.fillAmount < 1 ? $" fill {i.fillAmount:0.00}" : "")
+        return (i.sprite != null && i.sprite.name == own ? "" : ": " + (i.sprite?.name ?? "none")) + (i.fillAmount < 1 ? $" fill {i.fillAmount:0.00}" : "")
             + (stencil != 0 ? $" stencil {(CompareFunction)stencil}" : "");
     }
 

@@ -36,7 +36,7 @@ namespace UnityEngine
         /// <summary>Forgets every object, the time and the window, and loads the first scene.</summary>
         public static void Start(string firstScene)
         {
-            foreach (GameObject g in objects) Dispose(g);
+            foreach (GameObject g in objects.ToList()) Dispose(g);
             objects.Clear(); destroyQueue.Clear(); coroutines.Clear(); toStart.Clear();
             input = null; sceneToLoad = null;
             frame = 0; quit = false;
