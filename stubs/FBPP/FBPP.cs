@@ -18,7 +18,7 @@ public class FBPPConfig
 
 public static class FBPP
 {
-    public class Data
+    class Data
     {
         public Dictionary<string, bool> Bools { get; set; } = new Dictionary<string, bool>();
         public Dictionary<string, int> Ints { get; set; } = new Dictionary<string, int>();
@@ -46,7 +46,7 @@ public static class FBPP
         return bytes.Select((b, i) => (byte)(b ^ secret[i % secret.Length])).ToArray();
     }
 
-    public static void Save() => File.WriteAllBytes(FilePath, Scramble(JsonSerializer.SerializeToUtf8Bytes(data)));
+    static void Save() => File.WriteAllBytes(FilePath, Scramble(JsonSerializer.SerializeToUtf8Bytes(data)));
 
     static T Get<T>(Dictionary<string, T> values, string key, T defaultValue) => values.TryGetValue(key, out T v) ? v : defaultValue;
 

@@ -10,7 +10,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime => 1f / Host.FramesPerSecond;
-        public static float time => (float)Host.frame / Host.FramesPerSecond;
+        internal static float time => (float)Host.frame / Host.FramesPerSecond;
     }
 
     public static class Debug
@@ -26,7 +26,7 @@ namespace UnityEngine
         public static void Quit() { Console.WriteLine("[quit]"); Host.quit = true; }
     }
 
-    public enum FullScreenMode { ExclusiveFullScreen, FullScreenWindow, MaximizedWindow, Windowed }
+    public enum FullScreenMode { ExclusiveFullScreen, FullScreenWindow, Windowed }
 
     public struct Resolution { public int width, height; }
 
@@ -47,7 +47,7 @@ namespace UnityEngine
         }
     }
 
-    public enum CursorMode { Auto, ForceSoftware }
+    public enum CursorMode { Auto }
 
     public static class Cursor
     {

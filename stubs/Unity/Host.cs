@@ -22,7 +22,7 @@ namespace UnityEngine
         /// <summary>What the pointer does to the scene this frame (a button's click, OnMouseDown).</summary>
         public static Action input;
 
-        public static int frame { get; private set; }
+        internal static int frame { get; private set; }
         public static bool quit { get; internal set; }
         public static string activeScene { get; private set; }
 

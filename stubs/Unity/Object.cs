@@ -113,7 +113,7 @@ namespace UnityEngine
         }
 
         public bool activeSelf => active;
-        public bool activeInHierarchy => active && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
+        internal bool activeInHierarchy => active && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
 
         public void SetActive(bool value)
         {
@@ -155,11 +155,11 @@ namespace UnityEngine
     public class Transform : Component, IEnumerable
     {
         internal readonly List<Transform> children = new List<Transform>();
-        public Transform parent { get; internal set; }
+        internal Transform parent { get; set; }
         public Vector3 localPosition { get; set; }
         public Vector3 localScale { get; set; } = Vector3.one;
         public Quaternion rotation => Quaternion.identity;
-        public Transform root => parent is null ? this : parent.root;
+        internal Transform root => parent is null ? this : parent.root;
         Vector3 lossyScale => parent is null ? localScale : Vector3.Scale(parent.lossyScale, localScale);
 
         public Vector3 position

@@ -84,7 +84,7 @@ namespace UnityEngine.UI
 
 namespace TMPro
 {
-    [Flags] public enum FontStyles { Normal = 0, Bold = 1, Italic = 2, Underline = 4 }
+    public enum FontStyles { Normal, Underline }
 
     public class TextMeshProUGUI : UnityEngine.MonoBehaviour
     {
