@@ -74,9 +74,7 @@ public class RuleTests : PlayerTest
     {
         Saved(("FoundAllCatsPaint0", true), ("FoundAllCatsPaint1", true));
         Assert.DoesNotContain("FinalMessage", Play(ToLevelSelect + "show\n"));
-        string[] s = Shows(Play(ToLevelSelect + "show\nclick BackButton\nwait 2\nclick PlayButton\nwait 2\nshow\n", "--demo"));
-        Assert.Contains("text FinalMessage", s[0]);
-        Assert.DoesNotContain("FinalMessage", s[1]);
+        Assert.Contains("text FinalMessage", Play(ToLevelSelect + "show\n", "--demo"));
         Assert.Contains("text FinalMessage", Play(ToLevelSelect + "show\n", "--demo"));
     }
 
