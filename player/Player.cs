@@ -16,13 +16,17 @@ public static partial class Player
 {
     public static void Main(string[] args) => Run(Console.In, args);
 
-    /// <summary>--data DIR sets the persistent data folder; --demo builds the demo's data.</summary>
+    /// <summary>--data DIR sets the persistent data folder; --desktop WxH the desktop's resolution
+    /// (1920x1080 when absent); --demo builds the demo's data.</summary>
     public static void Run(TextReader input, params string[] args)
     {
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         int data = Array.IndexOf(args, "--data");
         Application.persistentDataPath = data >= 0 ? args[data + 1]
             : Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "cats-player");
+        int desktop = Array.IndexOf(args, "--desktop");
+        int[] size = (desktop >= 0 ? args[desktop + 1] : "1920x1080").Split('x').Select(int.Parse).ToArray();
+        Host.desktop = new Resolution { width = size[0], height = size[1] };
         demo = args.Contains("--demo");
         Host.scenes["FirstScreen"] = FirstScreen;
         Host.scenes["Title"] = Title;

@@ -12,9 +12,8 @@ public class TranslationManager : MonoBehaviour
 
     private static Dictionary<string, Dictionary<string, string>> translations;
 
-    private string selectedLanguage;
-
-    public string SelectedLanguage { get => selectedLanguage; set => selectedLanguage = value; }
+    // MenuManager saves this key at each language change; DeleteSave wipes it.
+    public string SelectedLanguage { get => FBPP.GetString("selectedLanguage", "english"); set => FBPP.SetString("selectedLanguage", value); }
 
     private void Awake()
     {
@@ -28,9 +27,6 @@ public class TranslationManager : MonoBehaviour
         {
             Destroy(gameObject);
         }
-
-        // MenuManager saves this key at each language change.
-        selectedLanguage = FBPP.GetString("selectedLanguage", "english");
     }
 
     /// <summary>

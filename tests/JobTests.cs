@@ -291,9 +291,7 @@ public class JobTests : PlayerTest
         Assert.True(Regex.Matches(o, @"sound cliqueUI: (Click[0-2]) ").Select(m => m.Groups[1].Value).Distinct().Count() > 1);
         Assert.Equal(2, Regex.Matches(o, @"\[scene\] Title").Count);
         Assert.EndsWith("[scene] LevelSelect\n", o);
-        Host.desktop = new Resolution { width = 2560, height = 1080 };
-        Assert.Contains("image CanvasWide: LayoutWide", Play(ToTitle + "show\n"));
-        Host.desktop = new Resolution { width = 1920, height = 1200 };
-        Assert.Contains("image Canvas1910: Layout1910", Play(ToTitle + "show\n"));
+        Assert.Contains("image CanvasWide: LayoutWide", Play(ToTitle + "show\n", "--desktop", "2560x1080"));
+        Assert.Contains("image Canvas1910: Layout1910", Play(ToTitle + "show\n", "--desktop", "1920x1200"));
     }
 }

@@ -15,8 +15,6 @@ public abstract class PlayerTest
     protected readonly string data = Directory.CreateTempSubdirectory().FullName;
     protected readonly string home = Directory.CreateTempSubdirectory().FullName;
 
-    protected PlayerTest() { Host.desktop = new Resolution { width = 1920, height = 1080 }; }
-
     protected string Play(string script, params string[] args)
     {
         Environment.SetEnvironmentVariable("HOME", home);

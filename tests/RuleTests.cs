@@ -98,7 +98,7 @@ public class RuleTests : PlayerTest
     public void DeletingTheSaveAsksFirst()
     {
         Saved(("Paint0CatsCounter", 12), ("idCenario", 2));
-        string o = Play(ToTitle + "click OptionsButton\nclick DeleteSaveButton\nshow\nclick NoButton\nwait 1\nshow\nclick DeleteSaveButton\nclick YesButton\nwait 0.1\nshow\n");
+        string o = Play(ToTitle + "click OptionsButton\nclick DeleteSaveButton\nshow\nclick NoButton\nwait 1\nshow\nclick NextLanguageButton\nclick DeleteSaveButton\nclick YesButton\nwait 0.1\nclick OptionsButton\nshow\n");
         string[] s = Shows(o);
         Assert.Contains("text ConfirmTitle: Delete save", s[0]);
         Assert.Contains("text ConfirmMessage: Delete all your progress? This cannot be undone.", s[0]);
@@ -108,6 +108,8 @@ public class RuleTests : PlayerTest
         Assert.Contains("image MapImage: MapParque", s[1]);
         Assert.Equal(2, Regex.Matches(o, @"\[scene\] Title").Count);
         Assert.Contains("image MapImage: MapPraia", s[2]);
+        Assert.Contains("text SelectedLanguage: English", s[2]);
+        Assert.Contains("text PlayText: Play\n", s[2]);
         Assert.False(FBPP.HasKey("Paint0CatsCounter"));
     }
 
