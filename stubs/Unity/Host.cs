@@ -12,7 +12,8 @@ namespace UnityEngine
         public const int FramesPerSecond = 60;
         /// <summary>Scene builders by name; LoadScene calls one at the end of the frame.</summary>
         public static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
-        public static Resolution desktop = new Resolution { width = 1920, height = 1080 };
+        /// <summary>The desktop's resolution, which the player sets before the first scene.</summary>
+        public static Resolution desktop;
 
         // The input of the coming frame: a press holds for exactly one frame.
         public static Vector2 pointer;
