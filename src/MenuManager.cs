@@ -343,12 +343,12 @@ public class MenuManager : MonoBehaviour
     {
         AudioManager.instance.PlayRandomClick();
 
-        // Leaving full screen picks a borderless window at 85% of the desktop size, e.g. 1920x1080
+        // Leaving full screen picks a window at 85% of the desktop size, e.g. 1920x1080
         // becomes 1632x918, always at 60 Hz.
         if (Screen.fullScreen)
         {
             fullScreenButton.image.sprite = fullScreenOff;
-            var switchMode = FullScreenMode.FullScreenWindow;
+            var switchMode = FullScreenMode.Windowed;
             Screen.fullScreenMode = switchMode;
             var resolution = Screen.currentResolution;
             var width = (int)(resolution.width * 0.85f);
@@ -376,7 +376,7 @@ public class MenuManager : MonoBehaviour
         if (fullscreen == 0)
         {
             fullScreenButton.image.sprite = fullScreenOff;
-            var switchMode = FullScreenMode.FullScreenWindow;
+            var switchMode = FullScreenMode.Windowed;
             Screen.fullScreenMode = switchMode;
             var resolution = Screen.currentResolution;
             var width = (int)(resolution.width * 0.85f);

@@ -66,14 +66,14 @@ public class JobTests : PlayerTest
         Assert.Contains("button EdgeScrollingButton: On", s[1]);
         Assert.Contains("text SelectedLanguage: Português", s[1]);
         Assert.Contains("text OptionsTitle: Opções", s[1]);
-        Assert.Contains("window 1632x918 FullScreenWindow", s[2]);
+        Assert.Contains("window 1632x918 Windowed", s[2]);
         s = Shows(Play(ToTitle + "click OptionsButton\nshow\nclick FullScreenButton\nshow\n"));
         Assert.Contains("slider MusicSlider: 0.30", s[0]);
         Assert.Contains("slider FxSlider: 0.20", s[0]);
         Assert.Contains("button FullScreenButton: Off", s[0]);
         Assert.Contains("button EdgeScrollingButton: On", s[0]);
         Assert.Contains("text SelectedLanguage: Português", s[0]);
-        Assert.Contains("window 1632x918 FullScreenWindow", s[0]);
+        Assert.Contains("window 1632x918 Windowed", s[0]);
         Assert.Contains("window 1920x1080 ExclusiveFullScreen", s[1]);
         s = Shows(Play(ToGameplay + "key escape\nshow\nclick PauseOptionsButton\nclick PreviousLanguageButton\nshow\n"));
         Assert.Contains("text ResumeText: Continuar", s[0]);

@@ -26,7 +26,7 @@ namespace UnityEngine
         public static void Quit() { Console.WriteLine("[quit]"); Host.quit = true; }
     }
 
-    public enum FullScreenMode { ExclusiveFullScreen, FullScreenWindow, Windowed }
+    public enum FullScreenMode { ExclusiveFullScreen, Windowed }
 
     public struct Resolution { public int width, height; }
 
@@ -37,7 +37,7 @@ namespace UnityEngine
         public static FullScreenMode fullScreenMode { get; set; }
         /// <summary>The desktop's resolution.</summary>
         public static Resolution currentResolution => Host.desktop;
-        public static bool fullScreen => fullScreenMode == FullScreenMode.ExclusiveFullScreen;
+        public static bool fullScreen => fullScreenMode != FullScreenMode.Windowed;
 
         public static void SetResolution(int width, int height, FullScreenMode mode, int refreshRate)
         {
