@@ -33,12 +33,10 @@ public class OpenLevel : MonoBehaviour
     }
 
     /// <summary>
-    /// The coroutine is started and then the scene loads right away, without waiting for it.
+    /// Starts the coroutine, which loads the Gameplay scene after its wait.
     /// </summary>
     public void GotoGameplay(int idCenario)
     {
         StartCoroutine(GotoGameplayEnum(idCenario));
-        FBPP.GetInt("idCenario", idCenario);
-        levelLoaderBehaviour.GotoScene("Gameplay");
     }
 }

@@ -139,11 +139,13 @@ public class JobTests : PlayerTest
     [Fact]
     public void J8_CurrentPaintingOpensGameplayThroughTheTransition()
     {
-        string[] s = Shows(Play(ToLevelSelect + "click PaintingCurrent\nshow\nwait 1.4\nshow\nwait 0.2\nshow\n"));
-        Assert.Contains("anim Transition: start", s[0]);
-        Assert.StartsWith("LevelSelect", s[1]);
-        Assert.StartsWith("Gameplay", s[2]);
-        Assert.Contains("sprite Background: Painting0", s[2]);
+        string[] s = Shows(Play(ToLevelSelect + "click PaintingCurrent\nshow\nwait 2\nshow\nwait 1.4\nshow\nwait 0.2\nshow\n"));
+        Assert.Contains("anim OpenLevel: start", s[0]);
+        Assert.DoesNotContain("anim Transition: start", s[0]);
+        Assert.Contains("anim Transition: start", s[1]);
+        Assert.StartsWith("LevelSelect", s[2]);
+        Assert.StartsWith("Gameplay", s[3]);
+        Assert.Contains("sprite Background: Painting0", s[3]);
     }
 
     [Fact]
@@ -171,7 +173,7 @@ public class JobTests : PlayerTest
         Assert.Contains("sprite Cat7: CatFound at (15.00, -14.00)", s[1]);
         Assert.DoesNotContain("sprite Cat7: Cat at", s[1]);
         Assert.Contains("text CatsLeft: 49", s[1]);
-        s = Shows(Play(ToLevelSelect + "show\nclick PaintingCurrent\nwait 2\nshow\n"));
+        s = Shows(Play(ToLevelSelect + "show\nclick PaintingCurrent\nwait 4\nshow\n"));
         Assert.Contains("text CatsLeftCurrent: 49", s[0]);
         Assert.Contains("sprite Cat7: CatFound", s[1]);
         Assert.DoesNotContain("sprite Cat7: Cat at", s[1]);

@@ -11,7 +11,7 @@ public abstract class PlayerTest
 {
     protected const string ToTitle = "wait 3\nkey\nwait 2\n";
     protected const string ToLevelSelect = ToTitle + "click PlayButton\nwait 2\n";
-    protected const string ToGameplay = ToLevelSelect + "click PaintingCurrent\nwait 2\n";
+    protected const string ToGameplay = ToLevelSelect + "click PaintingCurrent\nwait 4\n";
     protected readonly string data = Directory.CreateTempSubdirectory().FullName;
     protected readonly string home = Directory.CreateTempSubdirectory().FullName;
 

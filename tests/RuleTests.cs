@@ -51,7 +51,7 @@ public class RuleTests : PlayerTest
     [Fact]
     public void TheHintWaitsForItsRechargeWhichIsSavedOnLeaving()
     {
-        string[] s = Shows(Play(ToGameplay + "click SearchButton\nwait 9\nclick MenuButton\nwait 2\nclick PaintingCurrent\nwait 2\nshow\n"
+        string[] s = Shows(Play(ToGameplay + "click SearchButton\nwait 9\nclick MenuButton\nwait 2\nclick PaintingCurrent\nwait 4\nshow\n"
             + "click SearchButton\nshow\nwait 21\nshow\nclick SearchButton\nshow\n"));
         Assert.Contains("button SearchButton fill 0.3", s[0]);
         Assert.DoesNotContain("sprite Sparks", s[1]);
