@@ -173,7 +173,7 @@ public class CameraDrag : MonoBehaviour
         while (Camera.main.orthographicSize < minZoom || contDuration < musicDuration)
         {
             Camera.main.orthographicSize += (0.01f);
-            contDuration += + (0.01f);
+            contDuration += Time.deltaTime;
 
             if (Camera.main.orthographicSize > minZoom)
             {

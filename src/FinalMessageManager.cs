@@ -86,7 +86,10 @@ public class FinalMessageManager : MonoBehaviour
 
         yield return new WaitForSeconds(musicDuration);
 
-        AudioManager.instance.Music.Play();
+        if (AudioManager.instance.Music.isPlaying == false)
+        {
+            AudioManager.instance.Music.Play();
+        }
 
 
 

@@ -163,7 +163,7 @@ public class GameManager : MonoBehaviour
         // A resolution change reloads the scene so the cached screen size and cameraHeight used
         // for sparks placement are measured again.
         if (screenResolution.x != Screen.width || screenResolution.y != Screen.height) {
-            Destroy(instance);
+            Destroy(instance.gameObject);
             SceneManager.LoadScene(SceneManager.GetActiveScene().name);
         }
 

@@ -20,7 +20,7 @@ public class MouseBehaviour : MonoBehaviour
         {
             Cursor.SetCursor(mouseClose, new Vector2(15, 10), CursorMode.Auto);
         }
-        if (Input.GetMouseButtonUp(0) || Input.GetMouseButtonUp(1))
+        if ((Input.GetMouseButtonUp(0) || Input.GetMouseButtonUp(1)) && !Input.GetMouseButton(0) && !Input.GetMouseButton(1))
         {
             Cursor.SetCursor(mouseOpen, new Vector2(15, 10), CursorMode.Auto);
         }

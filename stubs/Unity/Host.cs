@@ -19,6 +19,9 @@ namespace UnityEngine
         public static Vector2 pointer;
         public static bool keyDown, escapeDown;
         public static readonly bool[] buttonDown = new bool[2], buttonUp = new bool[2];
+        static readonly bool[] held = new bool[2];
+        /// <summary>A button is held from the frame it goes down to the frame before it goes up.</summary>
+        internal static bool Held(int button) => (held[button] || buttonDown[button]) && !buttonUp[button];
         public static float scroll;
         /// <summary>What the pointer does to the scene this frame (a button's click, OnMouseDown).</summary>
         public static Action input;
@@ -87,6 +90,7 @@ namespace UnityEngine
 
         static void EndFrame()
         {
+            held[0] = Held(0); held[1] = Held(1);
             keyDown = escapeDown = false;
             buttonDown[0] = buttonDown[1] = buttonUp[0] = buttonUp[1] = false;
             scroll = 0;

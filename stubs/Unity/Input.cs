@@ -10,6 +10,7 @@ namespace UnityEngine
         public static Vector3 mousePosition => Host.pointer;
         public static bool GetMouseButtonDown(int button) => Host.buttonDown[button];
         public static bool GetMouseButtonUp(int button) => Host.buttonUp[button];
+        public static bool GetMouseButton(int button) => Host.Held(button);
         public static float GetAxis(string axisName) => axisName == "Mouse ScrollWheel" ? Host.scroll : 0;
     }
 }
