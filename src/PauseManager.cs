@@ -47,7 +47,7 @@ public class PauseManager : MonoBehaviour
         // follow these keys.
         if (FBPP.GetBool("GotItemPraia", false))
         {
-            inventoryItemObj = Instantiate(inventoryItens[0], transform.position, transform.rotation) as GameObject; 
+            inventoryItemObj = Instantiate(inventoryItens[0], transform.position, transform.rotation); 
             inventoryItemObj.transform.SetParent(inventoryBar.transform);
             // Scale and position are reset after SetParent so each icon sits at its local origin
             // under the bar, whatever the canvas scale.
@@ -57,7 +57,7 @@ public class PauseManager : MonoBehaviour
         
         if (FBPP.GetBool("GotItemCentro", false))
         {
-            inventoryItemObj = Instantiate(inventoryItens[1], transform.position, transform.rotation) as GameObject; 
+            inventoryItemObj = Instantiate(inventoryItens[1], transform.position, transform.rotation); 
             inventoryItemObj.transform.SetParent(inventoryBar.transform);
             inventoryItemObj.transform.localScale = Vector3.one;
             inventoryItemObj.transform.localPosition = Vector3.zero;
@@ -65,7 +65,7 @@ public class PauseManager : MonoBehaviour
         
         if (FBPP.GetBool("GotItemParque", false))
         {
-            inventoryItemObj = Instantiate(inventoryItens[2], transform.position, transform.rotation) as GameObject; 
+            inventoryItemObj = Instantiate(inventoryItens[2], transform.position, transform.rotation); 
             inventoryItemObj.transform.SetParent(inventoryBar.transform);
             inventoryItemObj.transform.localScale = Vector3.one;
             inventoryItemObj.transform.localPosition = Vector3.zero;
@@ -73,7 +73,7 @@ public class PauseManager : MonoBehaviour
         
         if (FBPP.GetBool("GotItemResidencial", false))
         {
-            inventoryItemObj = Instantiate(inventoryItens[3], transform.position, transform.rotation) as GameObject; 
+            inventoryItemObj = Instantiate(inventoryItens[3], transform.position, transform.rotation); 
             inventoryItemObj.transform.SetParent(inventoryBar.transform);
             inventoryItemObj.transform.localScale = Vector3.one;
             inventoryItemObj.transform.localPosition = Vector3.zero;
@@ -81,7 +81,7 @@ public class PauseManager : MonoBehaviour
 
         if (FBPP.GetBool("GotItemFeira", false))
         {
-            inventoryItemObj = Instantiate(inventoryItens[4], transform.position, transform.rotation) as GameObject; 
+            inventoryItemObj = Instantiate(inventoryItens[4], transform.position, transform.rotation); 
             inventoryItemObj.transform.SetParent(inventoryBar.transform);
             inventoryItemObj.transform.localScale = Vector3.one;
             inventoryItemObj.transform.localPosition = Vector3.zero;
