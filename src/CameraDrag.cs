@@ -152,8 +152,7 @@ public class CameraDrag : MonoBehaviour
     {
         float targetX = Mathf.Clamp(targetPosition.x, cameraBounds.min.x, cameraBounds.max.x);
         float targetY = Mathf.Clamp(targetPosition.y, cameraBounds.min.y, cameraBounds.max.y);
-        Vector3 cameraTargetPosition = new Vector3(targetX, targetY, targetPosition.z);
-        return cameraTargetPosition;
+        return new Vector3(targetX, targetY, targetPosition.z);
     }
 
     /// <summary>

@@ -95,8 +95,7 @@ public class MenuManager : MonoBehaviour
         //FULLSCREEN
         if (FBPP.HasKey("fullscreen"))
         {
-            int FullScreenValue = FBPP.GetInt("fullscreen");
-            SetScreen(FullScreenValue);
+            SetScreen(FBPP.GetInt("fullscreen"));
         }
         else
         {
